@@ -31,14 +31,14 @@ public class ClickDetection : MonoBehaviour
     }
     public GameObject projectile;
     public GameObject chargedShot;
-    RenderTrajectory trajec;
+    LineRenderCS2 trajec;
     public float velocityScale;
     Vector3 velocity;
 
     // Start is called before the first frame update
     void Start()
     {
-        trajec = gameObject.GetComponent<RenderTrajectory>();
+        trajec = gameObject.GetComponent<LineRenderCS2>();
         chargeTime = chargeLimit; //set default charge time as charge limit (in this case its max charge time)
     }
 

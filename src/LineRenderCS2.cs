@@ -180,6 +180,12 @@ public class LineRenderCS2 : MonoBehaviour
 
     }
 
+    public void ResetLine()
+    {
+        onHit = false;
+        lineRenderer.positionCount = 0;
+    }
+
     private float CalculateHeightToGround()
     {
         //since we know ground reference, we also know +Y is up, so...
