@@ -60,9 +60,10 @@ Console.WriteLine($"one touch: orthographic size {cam.orthographicSize:F2}");
 
 Console.WriteLine("== Ice wall");
 var wall = GameObject.FindGameObjectWithTag("Breakable");
-Engine.Contact(snowball, GameObject.Find("IceWall").GetComponentInChildren<IceBreakable>().gameObject);
+var wallIce = wall.GetComponentInChildren<IceBreakable>().gameObject;
+Engine.Contact(snowball, wallIce);
 Console.WriteLine($"a snowball reaches it: wall stands {wall == true}");
-Engine.Contact(charged, wall.GetComponentInChildren<IceBreakable>().gameObject);
+Engine.Contact(charged, wallIce);
 Console.WriteLine($"a charged shot reaches it: wall stands {wall == true}");
 
 Console.WriteLine("== Ice chain");

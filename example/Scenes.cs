@@ -122,10 +122,7 @@ public static class Scenes
             level.elfs[i].AddComponent<Collider2D>();
         }
 
-        var chain = Make("IceChain", new Vector3(1, 2, 0), tag: "Icechain");
-        var chainIce = Make("Ice", new Vector3(1, 2, 0), chain);
-        chainIce.AddComponent<Collider2D>().isTrigger = true;
-        chainIce.AddComponent<IceBreakable>();
+        var chain = WithIce(Make("IceChain", new Vector3(1, 2, 0), tag: "Icechain"));
         var trampolene = Make("Trampolene", new Vector3(0, 1, 0), chain);
         trampolene.AddComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         trampolene.AddComponent<TrampoleneController>();
@@ -134,10 +131,7 @@ public static class Scenes
         dynamicPillar.AddComponent<Collider2D>();
         dynamicPillar.AddComponent<DynamicPillar>();
 
-        var wall = Make("IceWall", new Vector3(5, -1, 0), tag: "Breakable");
-        var wallIce = Make("Ice", new Vector3(5, -1, 0), wall);
-        wallIce.AddComponent<Collider2D>().isTrigger = true;
-        wallIce.AddComponent<IceBreakable>();
+        WithIce(Make("IceWall", new Vector3(5, -1, 0), tag: "Breakable"));
         var pillar = Make("Pillar", new Vector3(2, -1, 0), tag: "DynamicPillar");
         pillar.AddComponent<Collider2D>();
         pillar.AddComponent<PillarController>();
@@ -156,6 +150,15 @@ public static class Scenes
         obj.transform.position = position;
         obj.transform.parent = parent?.transform;
         return obj;
+    }
+
+    // Gives the root its breakable "Ice": a trigger collider with IceBreakable.
+    static GameObject WithIce(GameObject root)
+    {
+        var ice = Make("Ice", root.transform.position, root);
+        ice.AddComponent<Collider2D>().isTrigger = true;
+        ice.AddComponent<IceBreakable>();
+        return root;
     }
 
     // A prefab asset, kept out of the camera's view.

@@ -38,13 +38,13 @@ public class CameraTests
         Input.SetTouches(Finger(400, 20), Finger(880, -20));
         Run();
         Assert.Equal(5.8f, cam.orthographicSize, 3);
+        Input.SetTouches(Finger(400, 20));
+        Run();
+        Assert.Equal(5.8f, cam.orthographicSize, 3);
         Input.SetTouches(Finger(400, -20), Finger(880, 20));
         Run(2);
         Assert.Equal(5, cam.orthographicSize, 3);
         Input.SetTouches(Finger(400, 1000), Finger(880, -1000));
-        Run();
-        Assert.Equal(19, cam.orthographicSize, 3);
-        Input.SetTouches(Finger(400, 1000));
         Run();
         Input.SetTouches();
         Assert.Equal(19, cam.orthographicSize, 3);
