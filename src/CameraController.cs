@@ -49,8 +49,8 @@ public class CameraController : MonoBehaviour
             {
                 differenceVec = ClickToPlayer(mousePos, clickCS1.gameObject.transform.position);
                 float distanceFromPlayer = differenceVec.magnitude;
-                GameObject playCYL = clickCS1.gameObject.transform.parent.gameObject;
-                DragLimitTest lim = playCYL.GetComponentInChildren<DragLimitTest>();
+                GameObject playerCyl = clickCS1.gameObject.transform.parent.gameObject;
+                DragLimitTest lim = playerCyl.GetComponentInChildren<DragLimitTest>();
                 if (distanceFromPlayer > lim.Radius)
                 {
                     startPan = true;

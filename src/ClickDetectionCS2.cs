@@ -92,9 +92,9 @@ public class ClickDetectionCS2 : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             var mousePosition = Camera.main.ScreenToWorldPoint(AdjustCurrentClickToCam());
-            Vector3 toMinus = ClickToPlayer(mousePosition, transform.position);
+            Vector3 differenceVec = ClickToPlayer(mousePosition, transform.position);
 
-            float distance = toMinus.magnitude;
+            float distance = differenceVec.magnitude;
 
             if (distance <= dragLimit)
             {

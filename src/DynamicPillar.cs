@@ -37,8 +37,8 @@ public class DynamicPillar : MonoBehaviour
             }
             else
             {
-                IceBreakable _tRef = _breakableGO.GetComponentInChildren<IceBreakable>();
-                _tRef.Break();
+                IceBreakable _iceRef = _breakableGO.GetComponentInChildren<IceBreakable>();
+                _iceRef.Break();
             }
         }
     }

@@ -115,7 +115,7 @@ public class LineRenderCS2 : MonoBehaviour
                 float tMax = (float)i / lineSegments;
                 float x = tMax * maxX; //Get x between 0 (at start) and 1 (end)
 
-                float y = SetVerticalDisplacement(x, speed, angle);
+                float y = GetVerticalDisplacement(x, speed, angle);
                 points[i] = new Vector3(x + transform.position.x, y + transform.position.y, 0);
             }
 
@@ -149,7 +149,7 @@ public class LineRenderCS2 : MonoBehaviour
         return finTime;
     }
 
-    float SetVerticalDisplacement(float x, float speed, float angle)
+    float GetVerticalDisplacement(float x, float speed, float angle)
     {
         float theta = angle * Mathf.Deg2Rad;
         float denom = 2f * speed * speed * Mathf.Cos(theta) * Mathf.Cos(theta);
