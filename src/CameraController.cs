@@ -95,8 +95,7 @@ public class CameraController : MonoBehaviour
 
     Vector3 ClickToPlayer(Vector3 mousePos, Vector3 playerPos)
     {
-        Vector3 diff = playerPos - mousePos; 
-        return diff; 
+        return playerPos - mousePos;
     }
 
 }

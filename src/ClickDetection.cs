@@ -92,7 +92,7 @@ public class ClickDetection : MonoBehaviour
                     }
                     else
                     {
-                        velocity *= (25) * velocityScale / velocity.magnitude;
+                        velocity *= 25 * velocityScale / velocity.magnitude;
 
                         ChargeBar _chRef = transform.parent.gameObject.GetComponentInChildren<ChargeBar>();
 

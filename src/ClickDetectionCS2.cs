@@ -189,8 +189,7 @@ public class ClickDetectionCS2 : MonoBehaviour
 
     Vector3 ClickToPlayer(Vector3 mousePos, Vector3 playerPos)
     {
-        Vector3 diff = playerPos - mousePos;
-        return diff;
+        return playerPos - mousePos;
     }
 
     void UpdateTrajectory()

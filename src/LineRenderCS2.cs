@@ -144,9 +144,7 @@ public class LineRenderCS2 : MonoBehaviour
 
         float timeNum = (v * v * Mathf.Sin(theta) * Mathf.Sin(theta) - 2f * g * vertDisplacement);
 
-        float finTime = (v * Mathf.Sin(theta) + Mathf.Sqrt(timeNum)) / (g);
-
-        return finTime;
+        return (v * Mathf.Sin(theta) + Mathf.Sqrt(timeNum)) / g;
     }
 
     float GetVerticalDisplacement(float x, float speed, float angle)
@@ -189,7 +187,6 @@ public class LineRenderCS2 : MonoBehaviour
     private float CalculateHeightToGround()
     {
         //since we know ground reference, we also know +Y is up, so...
-        Vector3 otherPos = groundRef.transform.position;
-        return otherPos.y - transform.position.y; //positive if groundpos is higher
+        return groundRef.transform.position.y - transform.position.y; //positive if groundpos is higher
     }
 }
